@@ -1,0 +1,18 @@
+using Mosaic.Pages.Runtime.Pages.Abstractions;
+using PurrNet;
+using UnityEngine;
+
+namespace Mosaic.Pages.Runtime.Core.Abstractions
+{
+    public interface IPageCacheManager
+    {
+        // Cache management
+        void CachePage(IPage page);
+        /// <summary>
+        /// Returns null when nothing is cached for the prefab. The prefab itself is the cache key.
+        /// </summary>
+        IPage? GetCachedPage(GameObject prefab);
+        void ReleasePage(GameObject prefab);
+        bool IsPageCached(GameObject prefab);
+    }
+}

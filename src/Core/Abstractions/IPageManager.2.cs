@@ -1,0 +1,12 @@
+namespace Mosaic.Pages.Runtime.Core.Abstractions
+{
+    /// <summary>
+    /// Gives access to the stack, cache and handler that serve one set of pages.
+    /// </summary>
+    public interface IPageManager
+    {
+        IPageStackManager StackManager { get; }
+        IPageCacheManager CacheManager { get; }
+        IPageHandler Handler { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Mosaic.Pages.Runtime.Modules.Animation.Abstractions
+{
+    /// <summary>
+    /// Plays an animation, running onStart and onComplete around it.
+    /// </summary>
+    public interface IPageAnimationModule
+    {
+        Task Play(Action onStart, Action onComplete);
+    }
+}

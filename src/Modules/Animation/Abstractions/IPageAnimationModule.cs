@@ -1,0 +1,13 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Mosaic.Pages.Runtime.Modules.Animation.Abstractions
+{
+    public interface IPageAnimationModule
+    {
+        /// <summary>
+        /// Either callback may be null, and a null callback is skipped.
+        /// </summary>
+        Task Play(Action? onStart, Action? onComplete);
+    }
+}

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Mosaic.Pages.Runtime.Core.Abstractions;
 using Mosaic.Pages.Runtime.Extensions;
 using Mosaic.Pages.Runtime.Pages.Abstractions;
@@ -22,22 +23,33 @@ namespace Mosaic.Pages.Runtime.Core
 
         public T Open<T>(IPageData pageData) where T : IPage
         {
+            var page = OpenInstance(pageData.Prefab, pageData);
+            // The returned task is not awaited, so the caller gets the page while any opening step
+            // may still be running.
+            page.OnOpen();
+            return (T)page;
+        }
+
+        public Task Open(GameObject pagePrefab, IPageData data) => OpenInstance(pagePrefab, data).OnOpen();
+
+        private IPage OpenInstance(GameObject pagePrefab, IPageData pageData)
+        {
             // A cached instance is reused as is, skipping instantiation and Initialize; null means
             // a fresh instance is built from the prefab.
-            var page = _cacheManager.GetCachedPage(pageData.Prefab);
+            var page = _cacheManager.GetCachedPage(pagePrefab);
 
             if (page == null)
             {
-                var pageObject = UnityProxy.Instantiate(pageData.Prefab, _parentTransform);
+                var pageObject = UnityProxy.Instantiate(pagePrefab, _parentTransform);
                 // The name carries the priority so instances of one prefab can be told apart in
                 // the hierarchy.
-                pageObject.name = $"{pageData.Prefab.name} {pageData.GetPriority()}";
+                pageObject.name = $"{pagePrefab.name} {pageData.GetPriority()}";
                 page = pageObject.GetComponent<IPage>();
 
                 if (page == null)
                 {
                     throw new Exception(
-                        $"Prefab {pageData.Prefab.name} does not have a component that implements IPage.");
+                        $"Prefab {pagePrefab.name} does not have a component that implements IPage.");
                 }
 
                 page.Initialize();
@@ -60,17 +72,14 @@ namespace Mosaic.Pages.Runtime.Core
             // Sibling order follows the sorted stack, so higher priority pages render above lower
             // ones.
             Reorder();
-            // The returned task is not awaited, so the caller gets the page while any opening step
-            // may still be running.
-            page.OnOpen();
-            return (T)page;
+            return page;
         }
 
         /// <summary>
-        /// Async void: callers cannot await the close, and an exception thrown in OnClose is not
-        /// returned to them.
+        /// Completes once the page is hidden or destroyed; an exception thrown in OnClose faults the
+        /// returned task.
         /// </summary>
-        public async void Close(IPage page)
+        public async Task Close(IPage page)
         {
             // Removing first makes a second Close on the same page return at once instead of
             // closing it twice.

@@ -4,6 +4,9 @@ using UnityEngine;
 
 namespace Mosaic.Pages.Runtime.Core.Abstractions
 {
+    /// <summary>
+    /// Caches page instances keyed by their source prefab.
+    /// </summary>
     public interface IPageCacheManager
     {
         // Cache management

@@ -5,9 +5,8 @@ namespace Mosaic.Pages.Runtime.Core.Abstractions
     /// <summary>
     /// Opens pages from their data and closes them.
     /// </summary>
-    public interface IPageHandler
+    public partial interface IPageHandler
     {
         T Open<T>(IPageData pageData) where T : IPage;
-        public void Close(IPage page);
     }
 }

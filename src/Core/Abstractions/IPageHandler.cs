@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Mosaic.Pages.Runtime.Core.Abstractions
 {
-    public interface IPageHandler
+    public partial interface IPageHandler
     {
         /// <summary>
         /// Opens an instance of the prefab and gives it the supplied data.

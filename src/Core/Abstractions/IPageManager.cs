@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Mosaic.Pages.Runtime.Core.Abstractions
 {
-    public interface IPageManager
+    public partial interface IPageManager
     {
         /// <summary>
         /// May be null, so callers must check it before use.

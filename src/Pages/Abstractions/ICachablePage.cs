@@ -1,5 +1,8 @@
 namespace Mosaic.Pages.Runtime.Pages.Abstractions
 {
+    /// <summary>
+    /// A page that can say whether its instance is kept after closing.
+    /// </summary>
     public interface ICachablePage : IPageData
     {
         /// <summary>

@@ -3,6 +3,7 @@ using UnityEngine;
 namespace Mosaic.Pages.Runtime.Pages.Abstractions
 {
 	/// <summary>
+	/// Describes which prefab a page is built from.
 	/// Base interface for page data. This should not be extended by itself.
 	/// An extrapolation of this interface will be required to provide concrete functionality.
 	/// </summary>

@@ -1,5 +1,8 @@
 namespace Mosaic.Pages.Runtime.Pages.Abstractions
 {
+    /// <summary>
+    /// A page with a priority used to order it among open pages.
+    /// </summary>
     public interface IPrioritizablePage : IPageData
     {
         /// <summary>

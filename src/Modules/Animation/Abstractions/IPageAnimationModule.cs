@@ -3,6 +3,9 @@ using System.Threading.Tasks;
 
 namespace Mosaic.Pages.Runtime.Modules.Animation.Abstractions
 {
+    /// <summary>
+    /// Plays an animation, running onStart and onComplete around it.
+    /// </summary>
     public interface IPageAnimationModule
     {
         /// <summary>

@@ -79,6 +79,10 @@ namespace Mosaic.Pages.Tests
             Assert.Same(data, page.Data);
             Assert.True(page.GameObject.activeSelf);
             Assert.Equal(1, page.Initialized);
+
+            await manager.Handler.Close(page);
+            Assert.Same(page, manager.Handler.Open<TestPage>(new PrioritizedCachedPageData(prefab, false)));
+            Assert.True(page.GameObject.activeSelf);
         }
 
         [Fact]

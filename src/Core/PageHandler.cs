@@ -60,13 +60,13 @@ namespace Mosaic.Pages.Runtime.Core
             page.Data = pageData;
             page.Handler = this;
             _stackManager.Push(page);
+            // A cached page may have been deactivated by an earlier Close, so it is switched
+            // back on here, whether or not the new data caches it.
+            page.GameObject.SetActive(true);
 
             if (pageData.GetShouldCache())
             {
                 _cacheManager.CachePage(page);
-                // A cached page may have been deactivated by an earlier Close, so it is switched
-                // back on here.
-                page.GameObject.SetActive(true);
             }
 
             // Sibling order follows the sorted stack, so higher priority pages render above lower

@@ -16,6 +16,8 @@ namespace Mosaic.Pages.Runtime.Core
 
         public void Push(IPage page)
         {
+            // A page opened again while it is held moves to the top instead of being held twice.
+            _pages.Remove(page);
             _pages.Add(page);
             Reorder();
         }

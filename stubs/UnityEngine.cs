@@ -83,7 +83,6 @@ namespace UnityEngine
 
         public int childCount => _children.Count;
         public Transform GetChild(int index) => _children[index];
-        public int GetSiblingIndex() => _parent?._children.IndexOf(this) ?? 0;
 
         public void SetSiblingIndex(int index)
         {

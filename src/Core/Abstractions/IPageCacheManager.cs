@@ -1,5 +1,4 @@
 using Mosaic.Pages.Runtime.Pages.Abstractions;
-using PurrNet;
 using UnityEngine;
 
 namespace Mosaic.Pages.Runtime.Core.Abstractions

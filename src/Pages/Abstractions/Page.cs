@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Mosaic.Pages.Runtime.Core.Abstractions;
-using Mosaic.Pages.Runtime.Pages.Abstractions;
 using UnityEngine;
 
 namespace Mosaic.Pages.Runtime.Pages.Abstractions
